@@ -34,7 +34,11 @@ public class Purchaser :MonoBehaviour, IStoreListener
 		if (IsInitialized()) {
 			return;
 		}
-		
+		ConfigurationBuilder builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+		foreach (string key in keysList) {
+			builder.AddProduct(key, ProductType.Consumable);
+		}
+		UnityPurchasing.Initialize(this, builder);
 	}
 	
 	private bool IsInitialized() {
