@@ -32,12 +32,7 @@ namespace UnityEngine
 			frame++;
 			Time.deltaTime = seconds * Time.timeScale;
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> live = new List<MonoBehaviour> ();
-			foreach (GameObject g in objects)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is MonoBehaviour b && b.enabled)
-							live.Add (b);
+			List<MonoBehaviour> live = Active<MonoBehaviour> ();
 			foreach (MonoBehaviour b in live)
 				if (b.isActiveAndEnabled && !b.started) {
 					b.started = true;
@@ -69,6 +64,18 @@ namespace UnityEngine
 				}
 			Input.EndFrame ();
 			SceneManager.LoadPending ();
+		}
+
+		/// <summary>The components of this type on active objects, but for turned-off behaviours and colliders.</summary>
+		internal static List<T> Active<T> () where T : Component
+		{
+			List<T> list = new List<T> ();
+			foreach (GameObject g in objects)
+				if (g.activeInHierarchy)
+					foreach (Component c in g.components)
+						if (c is T t && !(c is Behaviour b && !b.enabled) && !(c is Collider col && !col.enabled))
+							list.Add (t);
+			return list;
 		}
 
 		/// <summary>Calls the named method of a behaviour, private ones too; what it throws is logged.</summary>

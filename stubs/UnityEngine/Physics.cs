@@ -106,21 +106,10 @@ namespace UnityEngine
 	{
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
 
-		static List<T> Active<T> () where T : Component
-		{
-			List<T> list = new List<T> ();
-			foreach (GameObject g in Engine.objects)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is T t && !(c is Collider off && !off.enabled))
-							list.Add (t);
-			return list;
-		}
-
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit { distance = float.PositiveInfinity };
-			foreach (Collider c in Active<Collider> ())
+			foreach (Collider c in Engine.Active<Collider> ())
 				if (c.bounds.IntersectRay (ray, out float d) && d < hitInfo.distance)
 					hitInfo = new RaycastHit { collider = c, distance = d };
 			return hitInfo.collider != null;
@@ -133,11 +122,11 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Simulate (float deltaTime)
 		{
-			foreach (Rigidbody r in Active<Rigidbody> ()) {
+			foreach (Rigidbody r in Engine.Active<Rigidbody> ()) {
 				r.transform.position += r.velocity * deltaTime;
 				r.transform.eulerAngles += r.angularVelocity * (Mathf.Rad2Deg * deltaTime);
 			}
-			List<Collider> cols = Active<Collider> ();
+			List<Collider> cols = Engine.Active<Collider> ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			List<(Collider, Collider)> entered = new List<(Collider, Collider)> ();
 			Bounds[] bounds = cols.ConvertAll (c => c.bounds).ToArray ();
@@ -162,12 +151,9 @@ namespace UnityEngine
 
 		static void Trigger (string message, Collider a, Collider b)
 		{
-			foreach (Component c in a.gameObject.components.ToArray ())
-				if (c is MonoBehaviour m)
-					Engine.Send (m, message, b);
-			foreach (Component c in b.gameObject.components.ToArray ())
-				if (c is MonoBehaviour m)
-					Engine.Send (m, message, a);
+			foreach ((Collider self, Collider other) in new[] { (a, b), (b, a) })
+				foreach (MonoBehaviour m in self.gameObject.GetComponents<MonoBehaviour> ())
+					Engine.Send (m, message, other);
 		}
 	}
 
