@@ -238,7 +238,7 @@ public static class Program
 			Hurdle<Hurdle1Script> ("Hurdle1", 1, 5), Hurdle<Hurdle2Script> ("Hurdle2", 2, 5),
 			Hurdle<Hurdle3Script> ("Hurdle3", 2, 5), Hurdle<Hurdle4Script> ("Hurdle4", 2, 5),
 			Hurdle<Hurdle5Script> ("Hurdle5", 2, 5), Hurdle<Hurdle6Script> ("Hurdle6", 2, 5),
-			Hurdle<HurdleMove1Script> ("HurdleMove1", 1, 2), Hurdle<HurdleMove2> ("HurdleMove2", 2, 5),
+			Hurdle<HurdleMove1Script> ("HurdleMove1", 1, 3), Hurdle<HurdleMove2> ("HurdleMove2", 2, 5),
 			Hurdle<RotateHurdle> ("Spinner", 1, 1)
 		};
 		GameObject speedUp = Make ("SpeedUp", prefabs, 5, 0, 25);

@@ -24,7 +24,7 @@ public class HurdleMove1Script : MonoBehaviour {
 
 		for (int i = 1; i < obj.Length; i++) {
 			topY += (obj [0].transform.localScale.y + 0.05f);
-			v3View = new Vector3(v3ViewPort.x + objWidth / 2, 0f, 25f);
+			v3View = new Vector3(v3ViewPort.x + objWidth / 2, 0f, 25f - topY);
 			Vector3 newSpawnPos = new Vector3(v3View.x, transform.position.y, v3View.z);
 			obj [i].transform.localScale = new Vector3 (objWidth, objWidth, objWidth);
 			obj [i].transform.position = new Vector3 (obj [i - 1].transform.position.x + (objWidth * (totHur - 1) * side) + 0.05f, newSpawnPos.y, newSpawnPos.z);

@@ -58,17 +58,17 @@ public class GameTests
 	[InlineData ("Hurdle4", 2.19f, 2.19f, false)]
 	[InlineData ("Hurdle5", 2.19f, 1.19f, true)]
 	[InlineData ("Hurdle6", 2.19f, 2.19f, false)]
-	[InlineData ("HurdleMove1", 8.61f, 0f, false)]
+	[InlineData ("HurdleMove1", 0f, 0f, false, new[] { 1.07f, 9.68f, 1.17f }, new[] { 25f, 22.81f, 20.62f })]
 	[InlineData ("HurdleMove2", 2.19f, 2.19f, false)]
-	public void HurdleLaysItsCubesAcrossTheScreenFromZ25 (string name, float across, float rowStep, bool checkerboard)
+	public void HurdleLaysItsCubesAcrossTheScreenFromZ25 (string name, float across, float rowStep, bool checkerboard, float[] xs = null, float[] zs = null)
 	{
 		Play.Game ();
 		Transform hurdle = Play.Spawn (name).transform;
 		for (int i = 0; i < hurdle.childCount; i++)
 			for (int j = 0; j < hurdle.GetChild (i).childCount; j++) {
 				Transform cube = hurdle.GetChild (i).GetChild (j);
-				Assert.Equal (1.07f + j * across, cube.position.x, 0.01);
-				Assert.Equal (25 - i * rowStep, cube.position.z - hurdle.position.z, 0.01);
+				Assert.Equal (xs?[j] ?? 1.07f + j * across, cube.position.x, 0.01);
+				Assert.Equal (zs?[j] ?? 25 - i * rowStep, cube.position.z - hurdle.position.z, 0.01);
 				Assert.Equal (2.14f, cube.localScale.x, 0.01);
 				Assert.Equal (!checkerboard || (i + j) % 2 == 1, cube.gameObject.activeSelf);
 			}
