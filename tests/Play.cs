@@ -29,7 +29,7 @@ static class Play
 	{
 		Menu ();
 		Run ("click playBtnScript", "wait 0.02");
-		Done_GameController game = GameObject.Find ("GameController").GetComponent<Done_GameController> ();
+		Done_GameController game = Get<Done_GameController> ("GameController");
 		game.showHur = waves;
 		return game;
 	}
@@ -51,7 +51,7 @@ static class Play
 
 	public static GameObject Prefab (string name)
 	{
-		Done_GameController game = GameObject.Find ("GameController").GetComponent<Done_GameController> ();
+		Done_GameController game = Get<Done_GameController> ("GameController");
 		return Array.Find (game.hazards, h => h.name == name) ?? Array.Find (game.pickUps, p => p.name == name);
 	}
 
