@@ -76,6 +76,8 @@ public class Done_GameController : MonoBehaviour
 		setMSBar ();
 		if (restart) {
 			if (Input.GetKeyDown (KeyCode.R)) {
+				Done_DestroyByContact.hitCont = 0;
+				Global.lastScore = 0;
 				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 			}
 		}
@@ -191,7 +193,7 @@ public class Done_GameController : MonoBehaviour
 				// Every second hazard also spawns a random pickup.
 				if(hurCounter % 2 == 0){
 					GameObject pickUp = pickUps [UnityEngine.Random.Range (0, pickUps.Length)];
-					Instantiate (pickUp);
+					pickUp = Instantiate (pickUp);
 					pickUp.transform.position = new Vector3 (UnityEngine.Random.Range(0.0f ,10), pickUp.transform.position.y, pickUp.transform.position.z);
 				}
 
@@ -205,6 +207,7 @@ public class Done_GameController : MonoBehaviour
 
 	public void showAd(){
 		Global.showVideoAd = true;
+		Done_DestroyByContact.hitCont = 0;
 		Application.LoadLevel (Application.loadedLevel);
 	}
 
@@ -249,6 +252,7 @@ public class Done_GameController : MonoBehaviour
 		Done_DestroyByContact.hitCont = 0;
         AudioListener.pause = false;
 		Done_DestroyByContact.hitCont = 0;
+		Global.lastScore = 0;
 		loadCount = 0;
 		Application.LoadLevel (Application.loadedLevel);
 	}
@@ -256,6 +260,7 @@ public class Done_GameController : MonoBehaviour
 	public void homeBtn(){
         AudioListener.pause = false;
 		Done_DestroyByContact.hitCont = 0;
+		Global.lastScore = 0;
 		Time.timeScale = 1;
 		Application.LoadLevel (0);
 		Global.showVideoAd = false;

@@ -42,7 +42,7 @@ public class HurdleSpec : MonoBehaviour {
 			if (bulletCounter > 1) {
 				bulletCounter = bulletCounter - 1;
 				tt.text = bulletCounter + "";
-				Destroy (other);
+				Destroy (other.gameObject);
 			}
 			else {
 				Destroy (gameObject);

@@ -24,7 +24,7 @@ public class GameTests
 		Assert.Null (GameObject.Find ("Plane Red"));
 
 		Global.lastScore = 7;
-		Play.Run ("click replayBtn", "wait 0.02");
+		Play.Run ("click showAd", "wait 0.02");
 		Assert.Equal ("7", Play.Get<Text> ("Score").text);
 	}
 
@@ -161,6 +161,7 @@ public class GameTests
 		Play.Run ("wait 1.3");
 		Assert.Equal (3, Global.dbScore);
 		Assert.False (cube);
+		Assert.DoesNotContain (Engine.objects, g => g.name == "Fire Bolt(Clone)" && !g.GetComponent<Collider> ());
 	}
 
 	[Fact]
@@ -275,13 +276,17 @@ public class GameTests
 	public void ReplayBringsTheLivesBackAndHomeGoesToTheMenu ()
 	{
 		Play.Game ();
-		Play.Crash ();
+		Play.Die (4);
 		Assert.Null (GameObject.Find ("Life3"));
 		Play.Run ("click replayBtn", "wait 0.02");
 		Assert.Equal (0, Done_DestroyByContact.hitCont);
 		Assert.NotNull (GameObject.Find ("Life3"));
+		Assert.Equal ("0", Play.Get<Text> ("Score").text);
+		Play.Die (4);
 		Play.Run ("click homeBtn");
 		Assert.NotNull (GameObject.Find ("Menu"));
+		Play.Run ("click playBtnScript", "wait 0.02");
+		Assert.Equal ("0", Play.Get<Text> ("Score").text);
 	}
 
 	[Fact]
@@ -293,6 +298,8 @@ public class GameTests
 		Play.Run ("click showAd", "wait 0.02");
 		Assert.InRange (kept, 4, 100);
 		Assert.Equal (kept + "", Play.Get<Text> ("Score").text);
+		Play.Crash ();
+		Assert.False (Global.gameOver);
 		Play.Run ("click cancelBtn");
 		Assert.Equal (0, Global.lastScore);
 		Assert.NotNull (GameObject.Find ("Failed Dialog"));
@@ -304,9 +311,12 @@ public class GameTests
 		Done_GameController game = Play.Game ();
 		Play.Run ("key R", "wait 0.02");
 		Assert.True (game);
-		Play.Die (0);
+		Play.Die (4);
 		Play.Run ("key R", "wait 0.02");
 		Assert.False (game);
 		Assert.NotNull (GameObject.Find ("GameController"));
+		Assert.Equal ("0", Play.Get<Text> ("Score").text);
+		Play.Crash ();
+		Assert.False (Global.gameOver);
 	}
 }
