@@ -54,7 +54,7 @@ public class Done_PlayerController : MonoBehaviour
 
 		Touch touch = Input.touches[0]; //find the first touch.
 		
-		Vector3 touchPosition = (Vector3) touch.position;
+		Vector3 touchPosition = touch.position;
 		
 		if (touch.phase == TouchPhase.Began)  
 		{
