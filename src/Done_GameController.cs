@@ -251,7 +251,6 @@ public class Done_GameController : MonoBehaviour
 		// the reload.
 		Done_DestroyByContact.hitCont = 0;
         AudioListener.pause = false;
-		Done_DestroyByContact.hitCont = 0;
 		Global.lastScore = 0;
 		loadCount = 0;
 		Application.LoadLevel (Application.loadedLevel);
