@@ -34,14 +34,14 @@ public class HurdleSpec : MonoBehaviour {
 				Global.gameOver = true;
 		}
 		if (other.name.Contains ("Fire") && isShow == true) {
-			Text tt = transform.GetChild (0).GetChild (0).GetComponent<Text> ();
-			bulletCounter = int.Parse (tt.text);
+			Text counterText = transform.GetChild (0).GetChild (0).GetComponent<Text> ();
+			bulletCounter = int.Parse (counterText.text);
 			Global.dbScore = Global.dbScore + 1;
 			GetComponent<Animation> ().enabled = true;
 			GetComponent<Animation> ().Play ();
 			if (bulletCounter > 1) {
 				bulletCounter = bulletCounter - 1;
-				tt.text = bulletCounter + "";
+				counterText.text = bulletCounter + "";
 				Destroy (other.gameObject);
 			}
 			else {
