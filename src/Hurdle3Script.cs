@@ -26,16 +26,16 @@ public class Hurdle3Script : MonoBehaviour
 
         // One block's world width: 10 world units across with totHur 5 gives 2. totHur of zero
         // gives an infinite or NaN size, not an exception.
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            // Layers step down in z from 25 by block height plus 0.05. A totalSpace of 2 puts them
+            // Layers step down in z from 25 by block height plus 0.05. An objWidth of 2 puts them
             // at 25, 22.95 and 20.9.
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             // Child 0 takes this object's world y, so all layers share one height and differ only
             // in z.
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
@@ -45,11 +45,11 @@ public class Hurdle3Script : MonoBehaviour
                 // Snapping to child 0 first supplies the y and z that the next line carries over
                 // as local values.
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
                 // Each block goes one width plus a 0.05 gap beyond the previous block's x, so
-                // blocks depend on their left neighbour and must be placed in index order. A
-                // totalSpace of 2 spaces them 2.05 apart.
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                // blocks depend on their left neighbour and must be placed in index order. An
+                // objWidth of 2 spaces them 2.05 apart.
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
         }
@@ -59,21 +59,21 @@ public class Hurdle3Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)
@@ -106,21 +106,21 @@ public class Hurdle3Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)

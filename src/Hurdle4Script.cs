@@ -27,16 +27,16 @@ public class Hurdle4Script : MonoBehaviour
 
         // World width of one block: 10 units of screen and totHur 5 give 2. A zero totHur produces
         // an infinite or NaN size rather than an exception.
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            // Layers descend in z from 25 by block height plus 0.05. A totalSpace of 2 yields 25,
+            // Layers descend in z from 25 by block height plus 0.05. An objWidth of 2 yields 25,
             // 22.95 and 20.9.
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             // Child 0 takes this object's world y, so layers differ only in z.
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
@@ -45,10 +45,10 @@ public class Hurdle4Script : MonoBehaviour
                 // Copying child 0's world position first gives the y and z that the following line
                 // keeps locally.
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
                 // Each block is one width plus a 0.05 gap past its left neighbour's x, so the loop
-                // must run in ascending order. At totalSpace 2, blocks are 2.05 apart.
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                // must run in ascending order. At objWidth 2, blocks are 2.05 apart.
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
         }
@@ -58,21 +58,21 @@ public class Hurdle4Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)
@@ -105,21 +105,21 @@ public class Hurdle4Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)

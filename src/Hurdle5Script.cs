@@ -26,21 +26,21 @@ public class Hurdle5Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             // The "+-" subtracts the root's y scale, giving the same step as the other two
             // variants.
@@ -54,14 +54,14 @@ public class Hurdle5Script : MonoBehaviour
 
         // One block's world width: 10 units across with totHur 5 gives 2. totHur of zero gives an
         // infinite or NaN size.
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
@@ -69,13 +69,13 @@ public class Hurdle5Script : MonoBehaviour
                 // Copying child 0's world position first supplies the y and z kept by the next
                 // line.
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
                 // Each block is one width plus a 0.05 gap past its left neighbour's x, so children
-                // must be placed in index order. totalSpace 2 spaces them 2.05 apart.
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                // must be placed in index order. objWidth 2 spaces them 2.05 apart.
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             // Subtracting the root's y scale, which Start sets to 1, shrinks each layer step to
-            // totalSpace minus 0.95. With totalSpace 2, layers sit at z 25, 23.95 and 22.9; below
+            // objWidth minus 0.95. With objWidth 2, layers sit at z 25, 23.95 and 22.9; below
             // 0.95 the step turns negative and later layers move to higher z.
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y -transform.localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)
@@ -108,21 +108,21 @@ public class Hurdle5Script : MonoBehaviour
         float leftWorldX = Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
         float rightWorldX = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
 
-        float totalSpace = (rightWorldX - leftWorldX) / totHur;
+        float objWidth = (rightWorldX - leftWorldX) / totHur;
 
         float flowingHeight = 0f;
         for (int i = 0; i < layers.Length; i++)
         {
             Vector3 layerPos = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
-            Vector3 initialPos = new Vector3(layerPos.x + totalSpace / 2, 0, 25 - flowingHeight);
-            layers[i].transform.GetChild(0).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
+            Vector3 initialPos = new Vector3(layerPos.x + objWidth / 2, 0, 25 - flowingHeight);
+            layers[i].transform.GetChild(0).localScale = new Vector3(objWidth, objWidth, objWidth);
             layers[i].transform.GetChild(0).transform.position = new Vector3(initialPos.x, transform.position.y, initialPos.z);
 
             for (int j = 1; j < layers[i].transform.childCount; j++)
             {
                 layers[i].transform.GetChild(j).transform.position = layers[i].transform.GetChild(0).transform.position;
-                layers[i].transform.GetChild(j).localScale = new Vector3(totalSpace, totalSpace, totalSpace);
-                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + totalSpace + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
+                layers[i].transform.GetChild(j).localScale = new Vector3(objWidth, objWidth, objWidth);
+                layers[i].transform.GetChild(j).localPosition = new Vector3(layers[i].transform.GetChild(j - 1).transform.position.x + objWidth + 0.05f, layers[i].transform.GetChild(j - 1).transform.localPosition.y, layers[i].transform.GetChild(j).transform.localPosition.z);
             }
             flowingHeight = flowingHeight + layers[i].transform.GetChild(0).localScale.y -transform.localScale.y + 0.05f;
             for (int j = 0; j < layers[i].transform.childCount; j++)
